@@ -1,0 +1,216 @@
+// The scenes, built in code as Unity builds them from its scene files: only the objects that the
+// scripts find or are handed, their public fields set as a scene sets them. Art and sound are blank
+// placeholders.
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Scenes {
+	public static readonly string[] LevelTypes = { "Base_HPs", "Base_Armor", "Base_Armor_RechargeRate", "Base_Armor_RechargeNum", "AutoTurrets_RefireRate", "AutoTurrets_Unlock", "AutoTurrets_Unlock_Target", "Skill_Shield_Unlock", "Skill_MegaBomb_Unlock" };
+	static bool registered;
+	static GameObject cash, explosion;
+
+	public static void Register () {
+		if (registered) return;
+		registered = true;
+		Engine.AddScene ("Logo", Logo);
+		Engine.AddScene ("MainLoading", MainLoading);
+		Engine.AddScene ("MainMenu", MainMenu);
+		Engine.AddScene ("Game", Game);
+	}
+
+	public static GameObject Obj (string name, Transform parent = null, float x = 0, float y = 0, string tag = "Untagged", bool active = true) {
+		var go = new GameObject (name);
+		go.tag = tag;
+		go.transform.parent = parent;
+		go.transform.localPosition = new Vector3 (x, y);
+		go.SetActive (active);
+		return go;
+	}
+
+	public static T Add<T> (GameObject go, Action<T> set = null) where T : Component {
+		T c = go.AddComponent<T> ();
+		set?.Invoke (c);
+		return c;
+	}
+
+	static Text Label (string name, Transform parent = null, bool active = true) { return Add<Text> (Obj (name, parent, active: active)); }
+
+	static AudioClip[] Clips (string name, int count, float seconds) {
+		return Enumerable.Range (0, count).Select (i => AudioClip.Create (name + i, (int)(seconds * 1000), 1, 1000, false)).ToArray ();
+	}
+
+	static void Logo () {
+		GameObject globals = Obj ("Globals");
+		Add<GlobalVariables> (globals, g => { g.numberOfLives = 1; g.EnableAds = true; g.soundVolume = 1; g.musicVolume = 1; });
+		// A child of Globals, so that it is kept with it across scenes.
+		Add<GlobalsSounds> (Obj ("GlobalsSounds", globals.transform), s => { s.mysounds = Clips ("Sound", 22, 0.5f); s.mymusics = Clips ("Music", 9, 60); });
+		Add<LoadingScreen> (Obj ("LoadingScreen"), l => l.texture = new Texture2D (64, 64));
+		GameObject logo = Obj ("Logo");
+		GameObject[] logos = { Obj ("Logo1", logo.transform), Obj ("Logo2", logo.transform) };
+		Add<LogoScreen> (logo, l => {
+			l.whiteList = logos;
+			l.timeBeforeNext = new[] { 0.5f, 0.5f };
+			l.soundList = logos.Select (g => Add<AudioSource> (g, a => a.clip = Clips ("Logo", 1, 1)[0])).ToArray ();
+		});
+	}
+
+	static void MainLoading () {
+		Add<CallLoadLevel> (Obj ("CallLoadLevel"));
+		Loader ();
+	}
+
+	static LevelLoader Loader () {
+		GameObject loader = Obj ("LevelLoader");
+		return Add<LevelLoader> (loader, l => { l.LoadingBar = Add<Image> (Obj ("LoadingBar", loader.transform), i => i.fillAmount = 0); l.textPourcentage = Label ("Percent", loader.transform); });
+	}
+
+	static void MainMenu () {
+		Add<MainMenuController> (Obj ("MenuController"), m => { m.clips = Clips ("Menu", 5, 0.5f); Add<AudioSource> (m.gameObject); });
+		foreach (string type in LevelTypes) {
+			GameObject row = Obj (type);
+			GameObject buy = Obj ("Buy_" + type, row.transform);
+			Add<Button> (buy).onClick.AddListener (Add<LevelButtonBehavior> (buy, b => b.levelType = type).BuyLevel);
+			Add<LevelsBehaviors> (row, l => {
+				l.levelType = type;
+				l.require = type == "AutoTurrets_Unlock_Target" ? "AutoTurrets_Unlock" : "";
+				l.inTextPrice = Label ("Price_" + type, row.transform).gameObject;
+				l.inProgressBar = Add<Image> (Obj ("Progress_" + type, row.transform)).gameObject;
+				l.inButton = buy;
+			});
+		}
+		Add<HTMLGoTo> (Obj ("Google"));
+		Add<HTMLGoTo> (Obj ("Apple"), h => h.isApple = true);
+		// The menu's scripts have no play button; in Unity this is a scene setting.
+		LevelLoader loader = Loader ();
+		Add<Button> (Obj ("Play")).onClick.AddListener (() => loader.LoadLevel ("Game"));
+	}
+
+	// An enemy as every wave has it; its collider may sit on another part.
+	public static GameObject Enemy (string name, Transform parent, float x, float y, bool moves = true, bool collider = true) {
+		GameObject go = Obj (name, parent, x, y, "Enemy");
+		Add<SpriteRenderer> (go);
+		Add<Rigidbody2D> (go);
+		if (collider) Add<Collider2D> (go, c => c.radius = 0.4f);
+		if (moves) Add<EnemyMissilePhysics> (go);
+		GameObject bar = Obj ("HealthBar", go.transform, 0, 0.6f, "HealthBar");
+		Add<SpriteRenderer> (bar);
+		Add<EnemyBehavior> (go, e => { e.baseHps = 3; e.baseSpeed = 1.5f; e.baseDamage = 4; e.baseXps = 10; e.baseMoney = 5; e.cashObject = cash; e.explosion = explosion; e.healthImg = bar; });
+		return go;
+	}
+
+	static GameObject Wave (string name, int stage, string title, bool bonus = false) {
+		return Add<EnemyWaves> (Obj (name), w => { w.level = 1; w.stage = stage; w.WaveName = title; w.isBonus = bonus; }).gameObject;
+	}
+
+	static void Game () {
+		cash = Engine.Prefab (Obj ("Cash", tag: "Cash"));
+		Add<CashBehavior> (cash);
+		Add<Collider2D> (cash, c => { c.radius = 0.3f; c.isTrigger = true; });
+		explosion = Engine.Prefab (Obj ("Explosion"));
+		Add<AnimationBehavior> (explosion);
+		Add<Animator> (explosion, a => a.clipLength = 0.5f);
+		GameObject plain = Engine.Prefab (Enemy ("Enemy", null, 0, 0));
+		GameObject bullet = Engine.Prefab (Obj ("Bullet"));
+		Add<BulletAutoTurret> (bullet);
+		Add<Collider2D> (bullet, c => { c.radius = 0.1f; c.isTrigger = true; });
+
+		GameObject wave1 = Wave ("Wave1", 1, "Scouts");
+		for (int i = 0; i < 3; i++) Enemy ("Scout" + i, wave1.transform, 8 + i, 1 - i);
+		GameObject wave2 = Wave ("Wave2", 2, "Aventars", true);
+		for (int i = 0; i < 2; i++) Add<EnemyAventarBehavior> (Enemy ("Aventar" + i, wave2.transform, 8, 1 - 2 * i), a => { a.rotateSpeed = 90; a.explosion = explosion; });
+		GameObject piece = Engine.Prefab (Enemy ("AventarPiece", null, 0, 0));
+		GameObject unit = Enemy ("AventarUnit", null, 8, 3, collider: false);
+		unit.GetComponent<EnemyBehavior> ().lockedAngle = true;
+		GameObject core = Obj ("Core", unit.transform, tag: "Enemy");
+		Add<EnemyAventarUnitSpecialBehavior> (core);
+		Add<Collider2D> (core, c => c.radius = 0.4f);
+		Add<EnemyAventarUnitBehavior> (unit, u => { u.rotateSpeed = 180; u.theLook = Add<SpriteRenderer> (Obj ("Look", unit.transform)).gameObject; u.explosion = explosion; u.contentAventars = piece; });
+		GameObject wave3 = Wave ("Wave3", 3, "Units");
+		Instantiate (unit, wave3.transform, 8, 3);
+		Instantiate (unit, wave3.transform, 10, 4);
+		Engine.Prefab (unit);
+		GameObject wave4 = Wave ("Wave4", 4, "Hive");
+		Enemy ("HiveGuard", wave4.transform, 9, 0);
+		GameObject spawner = Obj ("HiveSpawner", wave4.transform, 7, 2);
+		Add<EnemyJerryKoAventarSpawner> (spawner, s => { s.TimePerSpawn = 0.5f; s.numberOfSpawn = 4; s.spawnEnemy = unit; s.effect = Add<ParticleSystem> (Obj ("Effect", spawner.transform)).gameObject; });
+		GameObject wave5 = Wave ("Wave5", 5, "Drocks");
+		for (int i = 0; i < 2; i++) {
+			GameObject drock = Enemy ("Drock" + i, wave5.transform, 8, 2 - 4 * i, moves: false);
+			drock.GetComponent<EnemyBehavior> ().baseDamage = 0;
+			drock.GetComponent<Rigidbody2D> ().velocity = new Vector2 (-1.5f, 4 * i - 2);
+			Add<EnemyDrock> (drock, d => { d.damages = 4; d.explosion = explosion; });
+		}
+		GameObject boss = Add<BossWave> (Obj ("BossWave"), b => b.WaveName = "Boss: the Arm").gameObject;
+		GameObject arm = Obj ("Arm", boss.transform, 6, 0);
+		GameObject[] links = Enumerable.Range (0, 3).Select (i => Enemy ("Link" + i, arm.transform, 0, i, moves: false)).ToArray ();
+		GameObject weapon = Enemy ("Weapon", arm.transform, 0, 3, moves: false);
+		foreach (EnemyBehavior e in arm.GetComponentsInChildren<EnemyBehavior> ()) e.lockedAngle = true;
+		Add<EnemyArm> (arm, a => { a.speed = 30; a.actionTimeMin = 1; a.actionTimeMax = 2; a.actionMin = 2; a.actionMax = 4; a.ArmActive = true; a.weapon = weapon; a.chain = links; a.explosion = explosion; a.explosionDelay = 0.5f; });
+		GameObject bats = Obj ("BatSpawner", boss.transform, 7, -3);
+		Add<EnemyBossBatSpawner> (bats, s => { s.OpenCloseMin = 1; s.OpenCloseMax = 3; s.spawnEvery = 1; s.enemyToSpawn = plain; s.ClosedHatch = Obj ("Hatch", bats.transform); });
+		GameObject[] waves = { wave1, wave2, wave3, wave4, wave5, boss };
+		foreach (GameObject w in waves) Engine.Prefab (w);
+
+		GameObject gameOver = Obj ("GameOverCanvas", active: false);
+		Add<GameOverScreenBehavior> (gameOver, g => g.xpText = Label ("GameOverXp", gameOver.transform));
+		Add<ButtonHome> (Obj ("Home", gameOver.transform), h => Add<Renderer> (h.gameObject));
+		GameObject continueScreen = Obj ("ContinueScreen", active: false);
+		GameObject payCash = Obj ("PayCash", continueScreen.transform);
+		Add<ButtonPayCashBehavior> (payCash, b => b.countText = Label ("Countdown", continueScreen.transform));
+		GameObject playerBase = Obj ("BaseV1", null, -6, 0);
+		Add<BaseBehavior> (playerBase, b => { b.baseHps = 10; b.baseArmor = 5; b.ContinueScreenButton = payCash; });
+		Add<Collider2D> (playerBase, c => { c.radius = 1.5f; c.isTrigger = true; });
+		Add<UnityAds> (Obj ("UnityAds"), u => u.adLoaded = true);
+		float[,] walls = { { -60, 0 }, { 32, 0 }, { 0, 27 }, { 0, -27 } };
+		for (int i = 0; i < 4; i++) {
+			GameObject wall = Obj ("Wall" + i, null, walls[i, 0], walls[i, 1]);
+			Add<InvisibleWallsBehavior> (wall);
+			Add<Collider2D> (wall, c => { c.radius = 20; c.isTrigger = true; });
+		}
+		for (int i = 0; i < 4; i++) Add<AudioSource> (Obj ("Sound" + i, tag: "Sounds"));
+		GameObject title = Obj ("WaveTitle");
+		Label ("WaveTitleText", title.transform, false);
+		Add<TxtWave> (title);
+		GameObject boostSpawner = Obj ("BoostSpawner", null, 8, 0);
+		Add<EnemySpawner> (boostSpawner, s => s.enemy = plain);
+
+		Add<InGameVariables> (Obj ("InGameVariables"), g => {
+			g.ScoreText = Label ("Score").gameObject;
+			g.CashText = Label ("CashCount").gameObject;
+			g.waveTypes = new GameObject[0];
+			g.prefabWaves = waves;
+			g.tips = Enumerable.Range (0, 12).Select (i => Add<TipsScreen> (Obj ("Tip" + i, active: false), t => t.tipsIndex = i).gameObject).ToArray ();
+			g.GameOverScreen = gameOver;
+			g.PauseScreen = Obj ("PauseScreen", active: false);
+			g.PlayerBase = playerBase;
+			g.ContinueScreen = continueScreen;
+			g.goAutoTurret1 = Turret ("AutoTurret1Left", 2, bullet);
+			g.goAutoTurret2 = Turret ("AutoTurret2", -2, bullet);
+			g.goSkillShield = Obj ("SkillShield");
+			g.goSkillMegaBomb = Obj ("SkillMegaBomb");
+			Add<Button> (g.goSkillMegaBomb, b => b.interactable = false);
+			Add<SkillClickActions> (g.goSkillMegaBomb);
+			g.bulletBoost = Engine.Prefab (Obj ("BulletBoost"));
+			g.boostSpawner = boostSpawner;
+			g.boostDelay = 10;
+			g.boostPercent = 70;
+			g.textWave = title;
+			g.musicPlaying = Add<AudioSource> (Obj ("Music", tag: "Music")).gameObject;
+			g.tempActivateWaves = true;
+			g.bossEveryWave = 5;
+		});
+	}
+
+	static GameObject Instantiate (GameObject original, Transform parent, float x, float y) {
+		GameObject copy = UnityEngine.Object.Instantiate (original);
+		copy.transform.parent = parent;
+		copy.transform.localPosition = new Vector3 (x, y);
+		return copy;
+	}
+
+	static GameObject Turret (string name, float y, GameObject bullet) {
+		return Add<AutoCanonBeharviors> (Obj (name, null, -5, y), t => { t.bullet = bullet; t.TimePerShot = 1; }).gameObject;
+	}
+}

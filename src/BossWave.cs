@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BossWave : MonoBehaviour {
+	public string WaveName;
+
+	void Update () {
+		EnemyWaves.checkCleared (gameObject);
+	}
+}
