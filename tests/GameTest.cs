@@ -5,12 +5,21 @@ using Xunit;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-// Each test starts afresh on the example's scenes, frames of 1/30 s.
-public abstract class GameTest {
+// Each test starts afresh on the example's scenes, frames of 1/30 s; a script's exception fails it.
+public abstract class GameTest : IDisposable {
+	readonly StringWriter output = new StringWriter ();
+	readonly TextWriter console = Console.Out;
+
 	protected GameTest () {
+		Console.SetOut (output);
 		Scenes.Register ();
 		Engine.Reset ();
 		UnityEngine.Random.InitState (1);
+	}
+
+	public void Dispose () {
+		Console.SetOut (console);
+		Assert.DoesNotContain ("Exception", output.ToString ());
 	}
 
 	protected static void Run (float seconds) {
@@ -30,10 +39,11 @@ public abstract class GameTest {
 		return writer.ToString ();
 	}
 
-	// The match as a player reaches it: the logo scene's globals, the game scene, its first frame.
+	// The match as a player reaches it: the logo scene's globals, the game scene, its first two frames.
 	protected static void OpenMatch (bool dismissTip = true) {
 		Engine.LoadNow (0);
 		Engine.LoadNow (3);
+		Engine.Frame (1f / 30);
 		Engine.Frame (1f / 30);
 		if (dismissTip) Engine.Click (GameObject.Find ("Tip0"));
 	}
