@@ -72,6 +72,10 @@ public class MatchTests : GameTest {
 		Ingame.addWave ();
 		Assert.Equal ("Boss: the Arm", Find<Text> ("WaveTitleText").text);
 		Assert.DoesNotContain (Find<AudioSource> ("Music").clip.name, new[] { "Music7", "Music8" });
+		Assert.Null (GameObject.Find ("BulletBoost(Clone)"));
+		Ingame.waveNo = 1;
+		Ingame.addWave ();
+		Assert.NotNull (GameObject.Find ("BulletBoost(Clone)"));
 	}
 
 	[Fact]
