@@ -7,7 +7,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public static class Scenes {
-	public static readonly string[] LevelTypes = { "Base_HPs", "Base_Armor", "Base_Armor_RechargeRate", "Base_Armor_RechargeNum", "AutoTurrets_RefireRate", "AutoTurrets_Unlock", "AutoTurrets_Unlock_Target", "Skill_Shield_Unlock", "Skill_MegaBomb_Unlock" };
 	static bool registered;
 	static GameObject cash, explosion;
 
@@ -68,7 +67,7 @@ public static class Scenes {
 
 	static void MainMenu () {
 		Add<MainMenuController> (Obj ("MenuController"), m => { m.clips = Clips ("Menu", 5, 0.5f); Add<AudioSource> (m.gameObject); });
-		foreach (string type in LevelTypes) {
+		foreach (string type in GlobalVariables.levelTypes) {
 			GameObject row = Obj (type);
 			GameObject buy = Obj ("Buy_" + type, row.transform);
 			Add<Button> (buy).onClick.AddListener (Add<LevelButtonBehavior> (buy, b => b.levelType = type).BuyLevel);

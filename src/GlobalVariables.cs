@@ -22,7 +22,7 @@ public class GlobalVariables : MonoBehaviour {
 
 	// One row a level type: max level, base price and value per level. The rate types step down,
 	// since their values are added to times.
-	private static readonly string[] levelTypes = { "Base_HPs", "Base_Armor", "Base_Armor_RechargeRate", "Base_Armor_RechargeNum", "AutoTurrets_RefireRate", "AutoTurrets_Unlock", "AutoTurrets_Unlock_Target", "Skill_Shield_Unlock", "Skill_MegaBomb_Unlock" };
+	public static readonly string[] levelTypes = { "Base_HPs", "Base_Armor", "Base_Armor_RechargeRate", "Base_Armor_RechargeNum", "AutoTurrets_RefireRate", "AutoTurrets_Unlock", "AutoTurrets_Unlock_Target", "Skill_Shield_Unlock", "Skill_MegaBomb_Unlock" };
 	private static readonly int[] levelMax = { 5, 5, 5, 5, 5, 2, 1, 1, 1 };
 	private static readonly int[] levelPrice = { 100, 100, 150, 150, 200, 300, 500, 400, 400 };
 	private static readonly float[] levelStep = { 10f, 5f, -0.4f, 0.5f, -0.1f, 1f, 1f, 1f, 1f };

@@ -83,14 +83,9 @@ namespace UnityEngine
 			}
 		}
 
-		static IEnumerable<GameObject> Live ()
-		{
-			return Engine.objects.Where (go => !go.destroyed && go.activeInHierarchy).ToList ();
-		}
-
-		public static GameObject Find (string name) { return Live ().FirstOrDefault (go => go.name == name); }
-		public static GameObject FindGameObjectWithTag (string tag) { return Live ().FirstOrDefault (go => go.tag == tag); }
-		public static GameObject[] FindGameObjectsWithTag (string tag) { return Live ().Where (go => go.tag == tag).ToArray (); }
+		public static GameObject Find (string name) { return Engine.ActiveObjects ().FirstOrDefault (go => go.name == name); }
+		public static GameObject FindGameObjectWithTag (string tag) { return Engine.ActiveObjects ().FirstOrDefault (go => go.tag == tag); }
+		public static GameObject[] FindGameObjectsWithTag (string tag) { return Engine.ActiveObjects ().Where (go => go.tag == tag).ToArray (); }
 	}
 
 	public class Component : Object
