@@ -21,7 +21,9 @@ while ((line = Console.ReadLine ()) != null) {
 			string text = go.GetComponent<Text> () != null ? " \"" + go.GetComponent<Text> ().text + "\"" : "";
 			string fill = go.GetComponent<Image> () != null ? " fill " + go.GetComponent<Image> ().fillAmount.ToString ("0.00") : "";
 			string button = go.GetComponent<Button> () != null ? (go.GetComponent<Button> ().interactable ? " [button on]" : " [button off]") : "";
-			Console.WriteLine (go.name + text + fill + button);
+			Vector3 at = go.transform.position;
+			string position = string.Format (System.Globalization.CultureInfo.InvariantCulture, " ({0:0.0}, {1:0.0})", at.x, at.y);
+			Console.WriteLine (go.name + position + text + fill + button);
 		}
 	} else if (words[0] != "") {
 		Console.WriteLine ("Unknown command: " + line + " (wait SECONDS, click NAME, show)");

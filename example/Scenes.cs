@@ -86,11 +86,11 @@ public static class Scenes {
 		Add<Button> (Obj ("Play")).onClick.AddListener (() => loader.LoadLevel ("Game"));
 	}
 
-	// An enemy as every wave has it; its collider may sit on another part.
+	// An enemy as every wave has it; its collider may sit on another part. One that moves itself has no gravity.
 	public static GameObject Enemy (string name, Transform parent, float x, float y, bool moves = true, bool collider = true) {
 		GameObject go = Obj (name, parent, x, y, "Enemy");
 		Add<SpriteRenderer> (go);
-		Add<Rigidbody2D> (go);
+		Add<Rigidbody2D> (go, r => r.gravityScale = moves ? 0 : 1);
 		if (collider) Add<Collider2D> (go, c => c.radius = 0.4f);
 		if (moves) Add<EnemyMissilePhysics> (go);
 		GameObject bar = Obj ("HealthBar", go.transform, 0, 0.6f, "HealthBar");
@@ -107,6 +107,7 @@ public static class Scenes {
 		cash = Engine.Prefab (Obj ("Cash", tag: "Cash"));
 		Add<CashBehavior> (cash);
 		Add<Collider2D> (cash, c => { c.radius = 0.3f; c.isTrigger = true; });
+		Add<Rigidbody2D> (cash);
 		explosion = Engine.Prefab (Obj ("Explosion"));
 		Add<AnimationBehavior> (explosion);
 		Add<Animator> (explosion, a => a.clipLength = 0.5f);
@@ -115,39 +116,50 @@ public static class Scenes {
 		Add<BulletAutoTurret> (bullet);
 		Add<Collider2D> (bullet, c => { c.radius = 0.1f; c.isTrigger = true; });
 
+		// The screen runs from y -5 to 5: the waves come in above its top and go down to the base.
 		GameObject wave1 = Wave ("Wave1", 1, "Scouts");
-		for (int i = 0; i < 3; i++) Enemy ("Scout" + i, wave1.transform, 8 + i, 1 - i);
+		for (int i = 0; i < 3; i++) Enemy ("Scout" + i, wave1.transform, 3 * i - 3, 6 + i);
 		GameObject wave2 = Wave ("Wave2", 2, "Aventars", true);
-		for (int i = 0; i < 2; i++) Add<EnemyAventarBehavior> (Enemy ("Aventar" + i, wave2.transform, 8, 1 - 2 * i), a => { a.rotateSpeed = 90; a.explosion = explosion; });
+		GameObject aventar = Enemy ("Aventar", null, 0, 0);
+		Add<EnemyAventarBehavior> (aventar, a => { a.rotateSpeed = 90; a.explosion = explosion; });
+		for (int i = 0; i < 2; i++) Instantiate (aventar, wave2.transform, 8 * i - 4, 6.5f).name = "Aventar" + i;
+		// The hive's aventars keep the facing that it gives them.
+		aventar.GetComponent<EnemyBehavior> ().lockedAngle = true;
+		Engine.Prefab (aventar);
 		GameObject piece = Engine.Prefab (Enemy ("AventarPiece", null, 0, 0));
-		GameObject unit = Enemy ("AventarUnit", null, 8, 3, collider: false);
+		piece.GetComponent<EnemyBehavior> ().lockedAngle = true;
+		GameObject unit = Enemy ("AventarUnit", null, 0, 0, collider: false);
 		unit.GetComponent<EnemyBehavior> ().lockedAngle = true;
 		GameObject core = Obj ("Core", unit.transform, tag: "Enemy");
 		Add<EnemyAventarUnitSpecialBehavior> (core);
 		Add<Collider2D> (core, c => c.radius = 0.4f);
 		Add<EnemyAventarUnitBehavior> (unit, u => { u.rotateSpeed = 180; u.theLook = Add<SpriteRenderer> (Obj ("Look", unit.transform)).gameObject; u.explosion = explosion; u.contentAventars = piece; });
-		GameObject wave3 = Wave ("Wave3", 3, "Units");
-		Instantiate (unit, wave3.transform, 8, 3);
-		Instantiate (unit, wave3.transform, 10, 4);
 		Engine.Prefab (unit);
+		GameObject wave3 = Wave ("Wave3", 3, "Units");
+		Instantiate (unit, wave3.transform, -2, 6);
+		Instantiate (unit, wave3.transform, 2, 7);
 		GameObject wave4 = Wave ("Wave4", 4, "Hive");
-		Enemy ("HiveGuard", wave4.transform, 9, 0);
-		GameObject spawner = Obj ("HiveSpawner", wave4.transform, 7, 2);
-		Add<EnemyJerryKoAventarSpawner> (spawner, s => { s.TimePerSpawn = 0.5f; s.numberOfSpawn = 4; s.spawnEnemy = unit; s.effect = Add<ParticleSystem> (Obj ("Effect", spawner.transform)).gameObject; });
+		Enemy ("HiveGuard", wave4.transform, 0, 7.5f);
+		GameObject spawner = Obj ("HiveSpawner", wave4.transform, 0, 6.5f);
+		Add<EnemyJerryKoAventarSpawner> (spawner, s => { s.TimePerSpawn = 0.5f; s.numberOfSpawn = 4; s.spawnEnemy = aventar; s.effect = Add<ParticleSystem> (Obj ("Effect", spawner.transform)).gameObject; });
 		GameObject wave5 = Wave ("Wave5", 5, "Drocks");
 		for (int i = 0; i < 2; i++) {
-			GameObject drock = Enemy ("Drock" + i, wave5.transform, 8, 2 - 4 * i, moves: false);
+			GameObject drock = Enemy ("Drock" + i, wave5.transform, 8 * i - 4, 7, moves: false);
 			drock.GetComponent<EnemyBehavior> ().baseDamage = 0;
-			drock.GetComponent<Rigidbody2D> ().velocity = new Vector2 (-1.5f, 4 * i - 2);
+			drock.GetComponent<Rigidbody2D> ().velocity = new Vector2 (1 - 2 * i, 0);
 			Add<EnemyDrock> (drock, d => { d.damages = 4; d.explosion = explosion; });
 		}
+		// The arm hangs from the top, its weapon at the bottom; the strike goes down-right to the base.
 		GameObject boss = Add<BossWave> (Obj ("BossWave"), b => b.WaveName = "Boss: the Arm").gameObject;
-		GameObject arm = Obj ("Arm", boss.transform, 6, 0);
+		GameObject arm = Obj ("Arm", boss.transform, -5, 2);
 		GameObject[] links = Enumerable.Range (0, 3).Select (i => Enemy ("Link" + i, arm.transform, 0, i, moves: false)).ToArray ();
-		GameObject weapon = Enemy ("Weapon", arm.transform, 0, 3, moves: false);
-		foreach (EnemyBehavior e in arm.GetComponentsInChildren<EnemyBehavior> ()) e.lockedAngle = true;
-		Add<EnemyArm> (arm, a => { a.speed = 30; a.actionTimeMin = 1; a.actionTimeMax = 2; a.actionMin = 2; a.actionMax = 4; a.ArmActive = true; a.weapon = weapon; a.chain = links; a.explosion = explosion; a.explosionDelay = 0.5f; });
-		GameObject bats = Obj ("BatSpawner", boss.transform, 7, -3);
+		GameObject weapon = Enemy ("Weapon", arm.transform, 0, -1, moves: false);
+		foreach (EnemyBehavior e in arm.GetComponentsInChildren<EnemyBehavior> ()) {
+			e.lockedAngle = true;
+			e.GetComponent<Rigidbody2D> ().gravityScale = 0;
+		}
+		Add<EnemyArm> (arm, a => { a.speed = 15; a.actionTimeMin = 1; a.actionTimeMax = 2; a.actionMin = 2; a.actionMax = 4; a.ArmActive = true; a.weapon = weapon; a.chain = links; a.explosion = explosion; a.explosionDelay = 0.5f; });
+		GameObject bats = Obj ("BatSpawner", boss.transform, 4, 6);
 		Add<EnemyBossBatSpawner> (bats, s => { s.OpenCloseMin = 1; s.OpenCloseMax = 3; s.spawnEvery = 1; s.enemyToSpawn = plain; s.ClosedHatch = Obj ("Hatch", bats.transform); });
 		GameObject[] waves = { wave1, wave2, wave3, wave4, wave5, boss };
 		foreach (GameObject w in waves) Engine.Prefab (w);
@@ -158,21 +170,23 @@ public static class Scenes {
 		GameObject continueScreen = Obj ("ContinueScreen", active: false);
 		GameObject payCash = Obj ("PayCash", continueScreen.transform);
 		Add<ButtonPayCashBehavior> (payCash, b => b.countText = Label ("Countdown", continueScreen.transform));
-		GameObject playerBase = Obj ("BaseV1", null, -6, 0);
-		Add<BaseBehavior> (playerBase, b => { b.baseHps = 10; b.baseArmor = 5; b.ContinueScreenButton = payCash; });
-		Add<Collider2D> (playerBase, c => { c.radius = 1.5f; c.isTrigger = true; });
+		// The base along the bottom of the screen, its top just below the aventars' low points (y -1).
+		GameObject playerBase = Obj ("BaseV1", null, 0, -3.5f);
+		Add<BaseBehavior> (playerBase, b => { b.baseHps = 80; b.baseArmor = 5; b.ContinueScreenButton = payCash; });
+		Add<BoxCollider2D> (playerBase, c => { c.size = new Vector2 (16, 4); c.isTrigger = true; });
 		Add<UnityAds> (Obj ("UnityAds"), u => u.adLoaded = true);
-		float[,] walls = { { -60, 0 }, { 32, 0 }, { 0, 27 }, { 0, -27 } };
+		// Around the field, the top one above where the waves come in; the corners are left open so that no two walls touch.
+		float[,] walls = { { -13, 0, 4, 30 }, { 13, 0, 4, 30 }, { 0, 14, 20, 4 }, { 0, -9, 20, 4 } };
 		for (int i = 0; i < 4; i++) {
 			GameObject wall = Obj ("Wall" + i, null, walls[i, 0], walls[i, 1]);
 			Add<InvisibleWallsBehavior> (wall);
-			Add<Collider2D> (wall, c => { c.radius = 20; c.isTrigger = true; });
+			Add<BoxCollider2D> (wall, c => { c.size = new Vector2 (walls[i, 2], walls[i, 3]); c.isTrigger = true; });
 		}
 		for (int i = 0; i < 4; i++) Add<AudioSource> (Obj ("Sound" + i, tag: "Sounds"));
 		GameObject title = Obj ("WaveTitle");
 		Label ("WaveTitleText", title.transform, false);
 		Add<TxtWave> (title);
-		GameObject boostSpawner = Obj ("BoostSpawner", null, 8, 0);
+		GameObject boostSpawner = Obj ("BoostSpawner", null, 0, 7);
 		Add<EnemySpawner> (boostSpawner, s => s.enemy = plain);
 
 		Add<InGameVariables> (Obj ("InGameVariables"), g => {
@@ -185,8 +199,8 @@ public static class Scenes {
 			g.PauseScreen = Obj ("PauseScreen", active: false);
 			g.PlayerBase = playerBase;
 			g.ContinueScreen = continueScreen;
-			g.goAutoTurret1 = Turret ("AutoTurret1Left", 2, bullet);
-			g.goAutoTurret2 = Turret ("AutoTurret2", -2, bullet);
+			g.goAutoTurret1 = Turret ("AutoTurret1Left", -8.5f, bullet);
+			g.goAutoTurret2 = Turret ("AutoTurret2", 8.5f, bullet);
 			g.goSkillShield = Obj ("SkillShield");
 			g.goSkillMegaBomb = Obj ("SkillMegaBomb");
 			Add<Button> (g.goSkillMegaBomb, b => b.interactable = false);
@@ -209,7 +223,10 @@ public static class Scenes {
 		return copy;
 	}
 
-	static GameObject Turret (string name, float y, GameObject bullet) {
-		return Add<AutoCanonBeharviors> (Obj (name, null, -5, y), t => { t.bullet = bullet; t.TimePerShot = 1; }).gameObject;
+	// Beside the base, facing up.
+	static GameObject Turret (string name, float x, GameObject bullet) {
+		GameObject turret = Obj (name, null, x, -2);
+		turret.transform.Rotate (new Vector3 (0, 0, 90));
+		return Add<AutoCanonBeharviors> (turret, t => { t.bullet = bullet; t.TimePerShot = 1; }).gameObject;
 	}
 }

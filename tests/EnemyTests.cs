@@ -34,7 +34,7 @@ public class EnemyTests : GameTest {
 		Find<Renderer> ("Scout0").isVisible = false;
 		turret.ShootTarget ();
 		Vector3 target = GameObject.Find ("Scout1").transform.position;
-		Assert.Equal (360 + Mathf.Atan2 (target.y - 2, target.x + 5) * Mathf.Rad2Deg, Angle ("AutoTurret1Left"), 2);
+		Assert.Equal (Mathf.Atan2 (target.y + 2, target.x + 8.5f) * Mathf.Rad2Deg, Angle ("AutoTurret1Left"), 2);
 		GameObject.Find ("Scout1").AddComponent<Boss4Behaviors> ();
 		turret.ShootTarget ();
 		Assert.Equal (3, Count ("Bullet(Clone)"));
@@ -45,7 +45,11 @@ public class EnemyTests : GameTest {
 		OpenMatch ();
 		EnemyBehavior scout = Find<EnemyBehavior> ("Scout0");
 		scout.alwaysCash = true;
+		scout.transform.rotation = Quaternion.Euler (0, 0, 90);
+		Vector3 start = scout.transform.position;
 		Engine.Frame (0.1f);
+		Assert.Equal (start.x, scout.transform.position.x, 3);
+		Assert.Equal (start.y - 0.15f, scout.transform.position.y, 3);
 		Assert.False (scout.transform.GetChild (0).gameObject.activeSelf);
 		scout.ReceiveDamage (1);
 		Engine.Click (GameObject.Find ("Tip4"));
@@ -120,7 +124,8 @@ public class EnemyTests : GameTest {
 		Rigidbody2D drock = Find<Rigidbody2D> ("Drock0");
 		drock.velocity = new Vector2 (-1, 5);
 		Engine.Frame (0.1f);
-		Assert.Equal (3, drock.velocity.y);
+		// Clamped to 3, then a frame of gravity.
+		Assert.InRange (drock.velocity.y, 2, 3);
 		Globals.gameState = State.TIPS;
 		Engine.Frame (0.1f);
 		Assert.True (drock.IsSleeping ());
@@ -133,7 +138,7 @@ public class EnemyTests : GameTest {
 		Assert.True (drock.IsAwake ());
 		drock.SendMessage ("BaseHit");
 		Assert.Equal (0, Base.getArmorCount ());
-		Assert.Equal (6, Base.getHpCount ());
+		Assert.Equal (76, Base.getHpCount ());
 	}
 
 	[Fact]
@@ -151,17 +156,27 @@ public class EnemyTests : GameTest {
 		float y = unit.transform.position.y, look = Angle ("Look");
 		Engine.Frame (0.1f);
 		Assert.True (unit.transform.position.y < y && Angle ("Look") != look);
+		Vector3 at = unit.transform.position;
 		GameObject.Find ("Core").SendMessage ("BaseHit");
 		Assert.Equal (1, Base.getArmorCount ());
-		Assert.Equal (new[] { 0f, 90, 180, 270 }, Engine.ActiveObjects ().Where (g => g.name == "AventarPiece(Clone)").Select (g => (float)System.Math.Round (g.transform.rotation.eulerAngles.z) % 360));
+		GameObject[] pieces = Engine.ActiveObjects ().Where (g => g.name == "AventarPiece(Clone)").ToArray ();
+		Assert.Equal (new[] { 0f, 90, 180, 270 }, pieces.Select (g => (float)System.Math.Round (g.transform.rotation.eulerAngles.z) % 360));
+		Engine.Frame (0.1f);
+		// Each piece goes along its own heading: left, down, right, up.
+		Assert.Equal (new[] { (-1, 0), (0, -1), (1, 0), (0, 1) }, pieces.Select (g => (System.Math.Sign (System.Math.Round (g.transform.position.x - at.x, 2)), System.Math.Sign (System.Math.Round (g.transform.position.y - at.y, 2)))));
 	}
 
 	[Fact]
 	public void TheHiveSpawnsEvenlyRotatedThenGoes () {
 		OpenMatch ();
 		Spawn (3);
-		Run (2.05f);
-		Assert.Equal (new[] { 0f, 90, 180, 270 }, Engine.ActiveObjects ().Where (g => g.name == "AventarUnit(Clone)").Select (g => (float)System.Math.Round (g.transform.rotation.eulerAngles.z) % 360));
+		// Each aventar's facing as it comes out, before it turns toward its low point.
+		var spawned = new System.Collections.Generic.Dictionary<GameObject, float> ();
+		for (int i = 0; i < 62; i++) {
+			Engine.Frame (1f / 30);
+			foreach (GameObject g in Engine.ActiveObjects ().Where (g => g.name == "Aventar(Clone)")) spawned.TryAdd (g, (float)System.Math.Round (g.transform.rotation.eulerAngles.z) % 360);
+		}
+		Assert.Equal (new[] { 0f, 90, 180, 270 }, spawned.Values);
 		Assert.False (Find<ParticleSystem> ("Effect").isPlaying);
 		Run (1);
 		Assert.Null (GameObject.Find ("HiveSpawner"));
@@ -173,25 +188,25 @@ public class EnemyTests : GameTest {
 		Spawn (5);
 		Find<EnemyArm> ("Arm").ArmActive = false;
 		EnemyBossBatSpawner bats = Find<EnemyBossBatSpawner> ("BatSpawner");
-		int spawned = 0, toggles = 0;
+		var spawned = new System.Collections.Generic.HashSet<GameObject> ();
+		int toggles = 0;
 		for (int i = 0; i < 300; i++) {
 			bool open = bats.Opened;
 			Engine.Frame (1f / 30);
 			toggles += open != bats.Opened ? 1 : 0;
-			if (Count ("Enemy(Clone)") > spawned) Assert.True (bats.Opened && GameObject.Find ("Hatch"));
-			spawned = Count ("Enemy(Clone)");
+			foreach (GameObject g in Engine.ActiveObjects ().Where (g => g.name == "Enemy(Clone)" && spawned.Add (g))) Assert.True (bats.Opened && GameObject.Find ("Hatch"));
 		}
-		Assert.True (spawned > 0 && toggles > 2);
+		Assert.True (spawned.Count > 0 && toggles > 2);
 		bats.spawnEveryOnlyMode = true;
 		Run (3.1f);
-		Assert.True (Count ("Enemy(Clone)") > spawned);
+		Assert.Contains (Engine.ActiveObjects (), g => g.name == "Enemy(Clone)" && !spawned.Contains (g));
 	}
 
 	[Fact]
 	public void WallsExplodeEnemiesAndRemoveTheRestAndEffectsGo () {
 		OpenMatch ();
 		GameObject.Find ("Scout0").transform.position = new Vector3 (13, 0);
-		GameObject bullet = Object.Instantiate (Ingame.goAutoTurret1.GetComponent<AutoCanonBeharviors> ().bullet, new Vector3 (0, 8), Quaternion.identity);
+		GameObject bullet = Object.Instantiate (Ingame.goAutoTurret1.GetComponent<AutoCanonBeharviors> ().bullet, new Vector3 (0, 13), Quaternion.identity);
 		GameObject up = new GameObject ("LevelUp");
 		up.AddComponent<LevelUpBehavior> ().TimeIn = 0.3f;
 		Engine.Frame (0.1f);

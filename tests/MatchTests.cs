@@ -29,7 +29,7 @@ public class MatchTests : GameTest {
 		Engine.Frame (0.1f);
 		Assert.Equal ("12", Find<Text> ("Score").text);
 		Assert.Equal (0.3f, Find<AudioSource> ("Sound2").volume);
-		Assert.True (GameObject.Find ("Scout0").transform.position.x < start.x);
+		Assert.True (GameObject.Find ("Scout0").transform.position.y < start.y);
 	}
 
 	[Fact]
@@ -87,11 +87,9 @@ public class MatchTests : GameTest {
 		Globals.gameState = State.CONTINUE;
 		Engine.Frame (0.1f);
 		Assert.NotNull (GameObject.Find ("ContinueScreen"));
-		Ingame.AddMoneyCumul (40);
 		Ingame.setGameOver ();
 		Engine.Frame (0.1f);
 		Assert.NotNull (GameObject.Find ("GameOverCanvas"));
-		Assert.Equal (40, Globals.getIntPrefs ("Money"));
 		Assert.Null (GameObject.Find ("Scout0"));
 	}
 
@@ -100,10 +98,10 @@ public class MatchTests : GameTest {
 		Engine.LoadNow (0);
 		Globals.savePrefs ("Level_Base_HPs", "1");
 		OpenMatch ();
-		Assert.Equal (20, Base.getOutputHps ());
+		Assert.Equal (90, Base.getOutputHps ());
 		Run (9);
 		Assert.True (Base.getArmorCount () < 5);
-		Base.LoseHps (Base.getArmorCount () + 18);
+		Base.LoseHps (Base.getArmorCount () + Base.getHpCount ());
 		Assert.Equal (State.CONTINUE, Globals.gameState);
 		Run (0.5f);
 		Assert.Equal ("5", Find<Text> ("Countdown").text);
@@ -121,8 +119,8 @@ public class MatchTests : GameTest {
 		Base.LoseHps (2);
 		Base.LoseHps (5);
 		Assert.Equal (0, Base.getArmorCount ());
-		Assert.Equal (8, Base.getHpCount ());
-		Base.LoseHps (6.5f);
+		Assert.Equal (78, Base.getHpCount ());
+		Base.LoseHps (66.5f);
 		Assert.Contains (GameObject.FindGameObjectsWithTag ("Sounds"), s => s.GetComponent<AudioSource> ().clip.name == "Sound20");
 		foreach (GameObject s in GameObject.FindGameObjectsWithTag ("Sounds")) s.GetComponent<AudioSource> ().clip = null;
 		Base.LoseHps (0.5f);
@@ -151,17 +149,23 @@ public class MatchTests : GameTest {
 	}
 
 	[Fact]
-	public void TheBaseCollectsCashAndTakesEnemyHits () {
+	public void DroppedCashFallsToTheBaseAndIsBankedAndEnemiesHitIt () {
 		OpenMatch ();
-		GameObject cash = Object.Instantiate (Find<EnemyBehavior> ("Scout0").cashObject, new Vector3 (-5, 0), Quaternion.identity);
-		cash.GetComponent<CashBehavior> ().setValue (7);
 		Ingame.setCashMod (2);
-		GameObject.Find ("Scout1").transform.position = new Vector3 (-5, 0);
-		Engine.Frame (0.1f);
-		Engine.Frame (0.1f);
-		Assert.Equal (14, Ingame.getMoneyCumul ());
+		EnemyBehavior scout = Find<EnemyBehavior> ("Scout1");
+		scout.alwaysCash = true;
+		scout.ReceiveDamage (10);
+		Engine.Click (GameObject.Find ("Tip4"));
+		Run (0.5f);
+		Assert.True (GameObject.Find ("Cash(Clone)").transform.position.y < 6);
+		Run (1);
 		Assert.Null (GameObject.Find ("Cash(Clone)"));
-		Assert.Null (GameObject.Find ("Scout1"));
+		Assert.Equal ("10", Find<Text> ("CashCount").text);
+		GameObject.Find ("Scout2").transform.position = new Vector3 (0, -1);
+		Engine.Frame (0.1f);
+		Assert.Null (GameObject.Find ("Scout2"));
 		Assert.Equal (1, Base.getArmorCount ());
+		Ingame.setGameOver ();
+		Assert.Equal (10, Globals.getIntPrefs ("Money"));
 	}
 }

@@ -8,6 +8,7 @@ namespace UnityEngine
 	{
 		public Vector2 velocity;
 		public float mass = 1;
+		public float gravityScale = 1;
 		[NonSerialized] bool sleeping;
 
 		public void AddForce (Vector2 force) { velocity = velocity + force * (Time.deltaTime / mass); }
@@ -18,15 +19,23 @@ namespace UnityEngine
 
 		internal override void Tick (float scaled, float unscaled)
 		{
-			if (!sleeping) transform.position = transform.position + (Vector3)(velocity * scaled);
+			if (sleeping) return;
+			velocity = velocity + new Vector2 (0, -9.81f * gravityScale * scaled);
+			transform.position = transform.position + (Vector3)(velocity * scaled);
 		}
 	}
 
-	// A circle.
+	// A circle; a box with its corners rounded by radius when it is a BoxCollider2D. Not turned.
 	public class Collider2D : Behaviour
 	{
 		public float radius = 0.5f;
 		public bool isTrigger;
+	}
+
+	public class BoxCollider2D : Collider2D
+	{
+		public Vector2 size = new Vector2 (1, 1);
+		public BoxCollider2D () { radius = 0; }
 	}
 
 	public class Collision2D
