@@ -6,6 +6,8 @@ using State = GlobalVariables.GameState;
 public class EnemyTests : GameTest {
 	static int Count (string name) { return Engine.ActiveObjects ().Count (go => go.name == name); }
 	static float Angle (string name) { return GameObject.Find (name).transform.rotation.eulerAngles.z; }
+	// The facing in whole degrees, 0 to 359.
+	static float Facing (GameObject go) { return (float)System.Math.Round (go.transform.rotation.eulerAngles.z) % 360; }
 
 	[Fact]
 	public void UnlockedTurretsAimAndTheirBulletsHit () {
@@ -160,7 +162,7 @@ public class EnemyTests : GameTest {
 		GameObject.Find ("Core").SendMessage ("BaseHit");
 		Assert.Equal (1, Base.getArmorCount ());
 		GameObject[] pieces = Engine.ActiveObjects ().Where (g => g.name == "AventarPiece(Clone)").ToArray ();
-		Assert.Equal (new[] { 0f, 90, 180, 270 }, pieces.Select (g => (float)System.Math.Round (g.transform.rotation.eulerAngles.z) % 360));
+		Assert.Equal (new[] { 0f, 90, 180, 270 }, pieces.Select (Facing));
 		Engine.Frame (0.1f);
 		// Each piece goes along its own heading: left, down, right, up.
 		Assert.Equal (new[] { (-1, 0), (0, -1), (1, 0), (0, 1) }, pieces.Select (g => (System.Math.Sign (System.Math.Round (g.transform.position.x - at.x, 2)), System.Math.Sign (System.Math.Round (g.transform.position.y - at.y, 2)))));
@@ -174,7 +176,7 @@ public class EnemyTests : GameTest {
 		var spawned = new System.Collections.Generic.Dictionary<GameObject, float> ();
 		for (int i = 0; i < 62; i++) {
 			Engine.Frame (1f / 30);
-			foreach (GameObject g in Engine.ActiveObjects ().Where (g => g.name == "Aventar(Clone)")) spawned.TryAdd (g, (float)System.Math.Round (g.transform.rotation.eulerAngles.z) % 360);
+			foreach (GameObject g in Engine.ActiveObjects ().Where (g => g.name == "Aventar(Clone)")) spawned.TryAdd (g, Facing (g));
 		}
 		Assert.Equal (new[] { 0f, 90, 180, 270 }, spawned.Values);
 		Assert.False (Find<ParticleSystem> ("Effect").isPlaying);
