@@ -297,6 +297,10 @@ public class EnemyBehavior : MonoBehaviour
 				if ((GetComponent<Renderer> () != null) && (!GetComponent<Renderer> ().isVisible))
 						return;
 
+				// An enemy already killed this frame stays until the frame ends; it dies once.
+				if (countHps <= 0)
+						return;
+
 				countHps = countHps - inDamage;
 
 				if (countHps <= 0) {
@@ -333,6 +337,9 @@ public class EnemyBehavior : MonoBehaviour
 				flash = 1;
 				
 				if ((GetComponent<Renderer> () != null) && (!GetComponent<Renderer> ().isVisible))
+						return;
+				
+				if (countHps <= 0)
 						return;
 				
 				// inDamage is a fraction of max HP, e.g. 0.25 against 200 max HP removes 50.

@@ -45,9 +45,9 @@ public class EnemyBossBatSpawner : MonoBehaviour
 						// random interval.
 						if (!spawnEveryOnlyMode) {
 								if (Opened) {
-										ClosedHatch.SetActive (true);
-								} else {
 										ClosedHatch.SetActive (false);
+								} else {
+										ClosedHatch.SetActive (true);
 								}
 
 								if (ElapsedTime >= OpenCloseTime) {
@@ -55,11 +55,10 @@ public class EnemyBossBatSpawner : MonoBehaviour
 										// The spawn timer restarts on every toggle, so the first
 										// spawn after opening waits a full spawnEvery.
 										ElapsedTimeSpawn = 0;
-										OpenCloseTime = UnityEngine.Random.Range (OpenCloseMin, OpenCloseMax);
-										// The new random interval is subtracted rather than the
-										// elapsed time being reset, so ElapsedTime can go negative
-										// and lengthen the next phase.
+										// The interval that ran out is subtracted, so time past it
+										// counts toward the next phase.
 										ElapsedTime -= OpenCloseTime;
+										OpenCloseTime = UnityEngine.Random.Range (OpenCloseMin, OpenCloseMax);
 								}
 
 								if (Opened && ElapsedTimeSpawn >= spawnEvery) {

@@ -79,7 +79,7 @@ public class EnemyDrock : MonoBehaviour
 				// integer division.
 				float myBaseDamages = damages + ingame.waveNo / 20;
      
-				_myBase.LoseHps (_myBase.getOutputArmor() + damages);
+				_myBase.LoseHps (_myBase.getOutputArmor() + myBaseDamages);
 		}
 	
 		//explode and delete gameObject

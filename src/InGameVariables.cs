@@ -304,7 +304,7 @@ public class InGameVariables : MonoBehaviour {
 			{
 				if (createdWave.GetComponent<EnemyWaves>().isBonus)
 				{
-					Instantiate(bulletBoost, new Vector3(-7f, 3.3f, 250f),  new Quaternion(0,0,0,0));
+					Instantiate(bulletBoost, new Vector3(-7f, 3.3f, 250f),  Quaternion.identity);
 				}
 
 				// The factor is 1 plus waveNo/100, plus 0.5 per full pass through prefabWaves.

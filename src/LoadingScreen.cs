@@ -25,26 +25,26 @@ public class LoadingScreen : MonoBehaviour {
 		// GUITexture uses viewport coordinates, so 0.5, 0.5 is the screen centre.
 		transform.position = new Vector3(.5f, .5f, 0);
 		DontDestroyOnLoad(this);
+		// Hide the texture once the next scene has loaded
+		SceneManager.sceneLoaded += (scene, mode) => GetComponent<GUITexture>().enabled = false;
 	}
 	
 	public static void Load (int index) {
 		// Is there an instance of the loading screen?
 		if(NoInstance()) return;
 
-		// Enable the guitexture, load the level and disable it
+		// Enable the guitexture and load the level, which completes at the end of the frame
 		instance.GetComponent<GUITexture>().enabled = true;
 		SceneManager.LoadScene(index);
-		instance.GetComponent<GUITexture>().enabled = false;
 	}
 
 	public static void Load (string name) {
 		// Is there an instance of the loading screen?
 		if(NoInstance()) return;
 		
-		// Enable the guitexture, load the level and disable it
+		// Enable the guitexture and load the level, which completes at the end of the frame
 		instance.GetComponent<GUITexture>().enabled = true;
 		SceneManager.LoadScene(name);
-		instance.GetComponent<GUITexture>().enabled = false;
 	}
 
 	static bool NoInstance () {

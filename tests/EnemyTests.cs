@@ -58,6 +58,8 @@ public class EnemyTests : GameTest {
 		Engine.Frame (0.1f);
 		Assert.True (scout.transform.GetChild (0).gameObject.activeSelf);
 		Assert.True (scout.GetComponent<SpriteRenderer> ().color.r < 1);
+		// A second hit in the same frame finds it already dead.
+		scout.ReceiveDamage (5);
 		scout.ReceiveDamage (5);
 		Engine.Frame (0.1f);
 		Assert.Null (GameObject.Find ("Scout0"));
@@ -196,7 +198,7 @@ public class EnemyTests : GameTest {
 			bool open = bats.Opened;
 			Engine.Frame (1f / 30);
 			toggles += open != bats.Opened ? 1 : 0;
-			foreach (GameObject g in Engine.ActiveObjects ().Where (g => g.name == "Enemy(Clone)" && spawned.Add (g))) Assert.True (bats.Opened && GameObject.Find ("Hatch"));
+			foreach (GameObject g in Engine.ActiveObjects ().Where (g => g.name == "Enemy(Clone)" && spawned.Add (g))) Assert.True (bats.Opened && !GameObject.Find ("Hatch"));
 		}
 		Assert.True (spawned.Count > 0 && toggles > 2);
 		bats.spawnEveryOnlyMode = true;

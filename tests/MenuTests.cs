@@ -37,6 +37,7 @@ public class MenuTests : GameTest {
 		Engine.Frame (0.1f);
 		Assert.Null (GameObject.Find ("Second"));
 		LoadingScreen.Load (2);
+		Assert.True (first.GetComponent<GUITexture> ().enabled);
 		Engine.Frame (0.1f);
 		Assert.Same (first, GameObject.Find ("LoadingScreen"));
 		Assert.False (first.GetComponent<GUITexture> ().enabled);

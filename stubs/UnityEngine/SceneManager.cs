@@ -1,9 +1,20 @@
 // Stand-in for the Unity engine (not Unity itself): scene loads, carried out by Engine at the end of
-// the frame.
+// the frame; sceneLoaded follows once the new scene's objects are awake.
 namespace UnityEngine.SceneManagement
 {
+	public struct Scene { public int buildIndex; }
+
+	public enum LoadSceneMode { Single, Additive }
+
 	public static class SceneManager
 	{
+		public static event System.Action<Scene, LoadSceneMode> sceneLoaded;
+
+		internal static void Loaded (int index) { sceneLoaded?.Invoke (new Scene { buildIndex = index }, LoadSceneMode.Single); }
+
+		// A fresh start drops the last run's listeners.
+		internal static void Clear () { sceneLoaded = null; }
+
 		public static void LoadScene (string sceneName) { LoadScene (Engine.SceneIndex (sceneName)); }
 
 		public static void LoadScene (int sceneBuildIndex)
