@@ -2,15 +2,15 @@
 // the frame; sceneLoaded follows once the new scene's objects are awake.
 namespace UnityEngine.SceneManagement
 {
-	public struct Scene { public int buildIndex; }
+	public struct Scene { }
 
-	public enum LoadSceneMode { Single, Additive }
+	public enum LoadSceneMode { Single }
 
 	public static class SceneManager
 	{
 		public static event System.Action<Scene, LoadSceneMode> sceneLoaded;
 
-		internal static void Loaded (int index) { sceneLoaded?.Invoke (new Scene { buildIndex = index }, LoadSceneMode.Single); }
+		internal static void Loaded () { sceneLoaded?.Invoke (new Scene (), LoadSceneMode.Single); }
 
 		// A fresh start drops the last run's listeners.
 		internal static void Clear () { sceneLoaded = null; }
