@@ -22,7 +22,7 @@ public class AnimationBehavior : MonoBehaviour {
 			}
 			anim = GetComponent<Animator>();
 			anim.transform.localScale = new Vector3(Scale, Scale);
-			anim.transform.rotation = Quaternion.Euler(0, 0, (float)Random.Range(0, 360));
+			anim.transform.rotation = Quaternion.Euler(0, 0, Random.Range(0, 360));
 
 		}
 	}

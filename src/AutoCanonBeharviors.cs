@@ -150,7 +150,7 @@ public class AutoCanonBeharviors : MonoBehaviour {
 		transform.rotation = new Quaternion(0,0,0,0);
 		// The bullet spawns with this rotation, so the turret's facing is the shot direction.
 		transform.Rotate(new Vector3(0,0,theta));
-		GameObject bulletInstance = Instantiate(bullet,transform.position, transform.rotation) as GameObject;
+		GameObject bulletInstance = Instantiate(bullet,transform.position, transform.rotation);
 		// The bullet prefab must carry BulletAutoTurret for aimed shots; Shoot doesn't need it.
 		bulletInstance.GetComponent<BulletAutoTurret>().setTarget(TargetEnemy);
 		bulletInstance.GetComponent<BulletAutoTurret>().setMod(modSize, modDamage, modSpeed);

@@ -59,18 +59,18 @@ public class EnemyAventarUnitBehavior : MonoBehaviour {
 	public void fnExplosion() {
 		GameObject tempGameObject;
 
-		GameObject theExp = Instantiate(explosion, transform.position, transform.rotation) as GameObject;
+		GameObject theExp = Instantiate(explosion, transform.position, transform.rotation);
 		theExp.GetComponent<AnimationBehavior> ().setScale (2f);
 		// The four pieces face 0, 90, 180 and 270 degrees.
 		for (int i = 0; i < 4; i++) {
-			tempGameObject = Instantiate(contentAventars, new Vector3(transform.position.x, transform.position.y), new Quaternion(0, 0, 0, 0)) as GameObject;
+			tempGameObject = Instantiate(contentAventars, new Vector3(transform.position.x, transform.position.y), new Quaternion(0, 0, 0, 0));
 			tempGameObject.transform.rotation = new Quaternion(0, 0, 0, 0);
 			tempGameObject.transform.Rotate(new Vector3(0, 0, i * 90));
 		}
 
 		// Values 51 to 99 pass, a 49 percent chance of cash.
 		if (Random.Range (0, 100) > 50) {
-			GameObject tempGameObject1 = Instantiate(mybehaviors.cashObject, new Vector3(transform.position.x, transform.position.y), new Quaternion(0, 0, 0, 0)) as GameObject;
+			GameObject tempGameObject1 = Instantiate(mybehaviors.cashObject, new Vector3(transform.position.x, transform.position.y), new Quaternion(0, 0, 0, 0));
 			tempGameObject1.GetComponent<CashBehavior> ().setValue(mybehaviors.getMoney());
 		}
 		Destroy(this.gameObject);

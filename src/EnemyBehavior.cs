@@ -316,14 +316,14 @@ public class EnemyBehavior : MonoBehaviour
 										// alwaysCash is set.
 										if (alwaysCash || UnityEngine.Random.Range (0, 100) > 50) {
 												GameObject cash = Instantiate (cashObject,
-                                                    new Vector3 (transform.position.x, transform.position.y), new Quaternion (0, 0, 0, 0)) as GameObject;
+                                                    new Vector3 (transform.position.x, transform.position.y), new Quaternion (0, 0, 0, 0));
 												cash.GetComponent<CashBehavior> ().setValue (getMoney ());
 										}
 								}
 						} else {
 								// Instant cash pays double, scaled by the cash modifier, and
 								// destroys the object even when fnExplosion did not.
-								inGameVar.GetComponent<InGameVariables> ().AddMoneyCumul ((int)(getMoney () * 2 * inGameVar.getCashMod ()));
+								inGameVar.AddMoneyCumul ((int)(getMoney () * 2 * inGameVar.getCashMod ()));
 								Destroy (gameObject);
 						}
 					
@@ -356,12 +356,12 @@ public class EnemyBehavior : MonoBehaviour
 										if (alwaysCash || UnityEngine.Random.Range (0, 100) > 50) {
 												GameObject cash = Instantiate (cashObject,
 													new Vector3 (transform.position.x, transform.position.y),
-													new Quaternion (0, 0, 0, 0)) as GameObject;
+													new Quaternion (0, 0, 0, 0));
 												cash.GetComponent<CashBehavior> ().setValue (getMoney ());
 										}
 								}
 						} else {
-								inGameVar.GetComponent<InGameVariables> ().AddMoneyCumul ((int)(getMoney () * 2 * inGameVar.getCashMod ()));
+								inGameVar.AddMoneyCumul ((int)(getMoney () * 2 * inGameVar.getCashMod ()));
 								Destroy (gameObject);
 						}
 						

@@ -21,7 +21,7 @@ public class EnemyDrock : MonoBehaviour
 		// Update is called once per frame
 		void Update ()
 		{
-				Rigidbody2D myRigidbody = this.GetComponent<Rigidbody2D> ().GetComponent<Rigidbody2D> ();
+				Rigidbody2D myRigidbody = this.GetComponent<Rigidbody2D> ();
 	
 				//depending on the game state
 				switch (globals.gameState) {
@@ -87,7 +87,7 @@ public class EnemyDrock : MonoBehaviour
 		{
 				int soundrand = UnityEngine.Random.Range (3, 5);
 		
-				GameObject t = Instantiate (explosion, transform.position, transform.rotation) as GameObject;
+				GameObject t = Instantiate (explosion, transform.position, transform.rotation);
 				t.GetComponent<AnimationBehavior> ().setScale (2.5f);
 				ingame.playSound (soundrand);
 

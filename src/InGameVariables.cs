@@ -291,7 +291,7 @@ public class InGameVariables : MonoBehaviour {
 			}
 
 
-			GameObject createdWave = Instantiate(prefabWaves[waveIndex], prefabWaves[waveIndex].transform.position, prefabWaves[waveIndex].transform.rotation) as GameObject;
+			GameObject createdWave = Instantiate(prefabWaves[waveIndex], prefabWaves[waveIndex].transform.position, prefabWaves[waveIndex].transform.rotation);
 
 
 

@@ -24,9 +24,7 @@ public class LevelsBehaviors : MonoBehaviour {
 		int levelMax = globals.GetLevelMax (levelType);
 
 		// Fill ratio, so level 3 of 5 gives 0.6. levelMax must be above zero for a usable value.
-		float myprogressbar = (float)level/(float)levelMax;
-
-		inProgressBar.GetComponent<Image>().fillAmount = myprogressbar;
+		inProgressBar.GetComponent<Image>().fillAmount = (float)level/levelMax;
 
 
 
