@@ -132,7 +132,7 @@ public class AutoCanonBeharviors : MonoBehaviour {
 		// Acos of |dx|/distance gives 0 to 90 degrees from the x axis, and the branches below move
 		// it into the right quadrant. For example, dx -1 and dy 1 gives 45, which becomes 135.
 		float theta = Mathf.Acos(acosr/minDist);
-		theta *= 57.29578f;
+		theta *= Mathf.Rad2Deg;
 		if((deltaX < 0)&& (deltaY >0))
 		{
 			theta = 180.0f - theta;

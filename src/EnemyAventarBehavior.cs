@@ -56,7 +56,7 @@ public class EnemyAventarBehavior : MonoBehaviour {
 		// 360. Example: offset (3, -4) gives 53.13, then 306.87, then 126.87 after subtracting
 		// 180.
 		float angle = Mathf.Acos (xDistanceAbs / total);
-		angle = angle * 180 / 3.14159265359f;
+		angle = angle * 180 / Mathf.PI;
 
 		if (xDistance < 0 && yDistance > 0) {
 			angle = 180 - angle;

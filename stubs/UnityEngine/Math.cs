@@ -96,6 +96,7 @@ namespace UnityEngine
 		public static float Atan2 (float y, float x) { return (float)Math.Atan2 (y, x); }
 		public static int FloorToInt (float f) { return (int)Math.Floor (f); }
 		public static int CeilToInt (float f) { return (int)Math.Ceiling (f); }
+		public const float PI = (float)Math.PI;
 		public const float Rad2Deg = (float)(180 / Math.PI);
 	}
 
