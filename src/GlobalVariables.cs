@@ -62,16 +62,16 @@ public class GlobalVariables : MonoBehaviour {
 
 	public void RaiseLevel (string inType, int inPrice) {
 		savePrefs ("Level_" + inType, (GetLevel (inType) + 1).ToString ());
-		savePrefs ("SkillPoints", (getSkillPoinstLeft () - inPrice).ToString ());
+		savePrefs ("SkillPoints", (getSkillPointsLeft () - inPrice).ToString ());
 	}
 
-	public int getSkillPoinstLeft () {
+	public int getSkillPointsLeft () {
 		return getIntPrefs ("SkillPoints");
 	}
 
 	// Banked XP become skill points, one for one.
 	public void AddXps (int inXps) {
-		savePrefs ("SkillPoints", (getSkillPoinstLeft () + inXps).ToString ());
+		savePrefs ("SkillPoints", (getSkillPointsLeft () + inXps).ToString ());
 	}
 
 	public void AddMoney (int inMoney) {

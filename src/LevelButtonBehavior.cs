@@ -23,7 +23,7 @@ public class LevelButtonBehavior : MonoBehaviour {
 	/// </summary>
 	public void BuyLevel()
 	{
-		if (globals.GetPrice (levelType) > globals.getSkillPoinstLeft()) 
+		if (globals.GetPrice (levelType) > globals.getSkillPointsLeft()) 
 		{
 			return;
 		}

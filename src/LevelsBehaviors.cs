@@ -28,7 +28,7 @@ public class LevelsBehaviors : MonoBehaviour {
 
 
 
-		if ((level == levelMax) || (globals.GetPrice (levelType) > globals.getSkillPoinstLeft())) {
+		if ((level == levelMax) || (globals.GetPrice (levelType) > globals.getSkillPointsLeft())) {
 			inButton.GetComponent<Button>().interactable = false;
 		} else 
 		{

@@ -80,7 +80,7 @@ public class MenuTests : GameTest {
 		Engine.Click (GameObject.Find ("Buy_Base_HPs"));
 		Engine.Frame (0.1f);
 		Assert.Equal (1, Globals.GetLevel ("Base_HPs"));
-		Assert.Equal (0, Globals.getSkillPoinstLeft ());
+		Assert.Equal (0, Globals.getSkillPointsLeft ());
 		Assert.Equal ("200", Find<Text> ("Price_Base_HPs").text);
 		Assert.Equal (0.2f, Find<Image> ("Progress_Base_HPs").fillAmount);
 		AudioSource menu = Find<AudioSource> ("MenuController");
@@ -99,7 +99,7 @@ public class MenuTests : GameTest {
 		Assert.Equal (1, Globals.GetLevel ("Base_HPs"));
 		Assert.False (Find<Button> ("Buy_Base_HPs").interactable);
 		Find<LevelButtonBehavior> ("Buy_Base_HPs").BuyLevel ();
-		Assert.Equal (99, Globals.getSkillPoinstLeft ());
+		Assert.Equal (99, Globals.getSkillPointsLeft ());
 
 		Globals.AddXps (2000);
 		Engine.Frame (0.1f);
@@ -129,7 +129,7 @@ public class MenuTests : GameTest {
 		Engine.Click (GameObject.Find ("Home"));
 		Assert.Equal (new Color (0.66f, 0.66f, 0.48f), Find<Renderer> ("Home").material.color);
 		Engine.Frame (0.1f);
-		Assert.Equal (30, Globals.getSkillPoinstLeft ());
+		Assert.Equal (30, Globals.getSkillPointsLeft ());
 		Assert.NotNull (GameObject.Find ("MenuController"));
 		Engine.Frame (0.1f);
 		Assert.Equal (GlobalVariables.GameState.BEGIN, Globals.gameState);
