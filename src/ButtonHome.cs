@@ -29,12 +29,12 @@ public class ButtonHome : MonoBehaviour {
 
     void OnMouseUpAsButton ()
     {
-		GameObject tempGlobalObject;
-		tempGlobalObject = GameObject.Find ("GameOverCanvas");
+		GameObject gameOverCanvas;
+		gameOverCanvas = GameObject.Find ("GameOverCanvas");
 		// InstantXps is called on the game over screen, if one exists, before the main menu
 		// replaces this scene.
-		if (tempGlobalObject != null) {
-			tempGlobalObject.GetComponent<GameOverScreenBehavior> ().InstantXps ();
+		if (gameOverCanvas != null) {
+			gameOverCanvas.GetComponent<GameOverScreenBehavior> ().InstantXps ();
 		}
 
         SceneManager.LoadScene("MainMenu");

@@ -55,8 +55,8 @@ public class EnemyArm : MonoBehaviour {
 			break;
 		case GlobalVariables.GameState.PLAY:
 
-			bool boolLoop = false;
-			int myval;
+			bool linkExploded = false;
+			int linkIndex;
 
 			// An inactive arm does nothing, including its death sequence.
 			if (ArmActive == false) {
@@ -75,12 +75,12 @@ public class EnemyArm : MonoBehaviour {
 					for (int i = chain.Length - 1; i > 0; i--) {
 						if (chain[i] != null) {
 							fnExplosion(chain[i]);
-							boolLoop = true;
+							linkExploded = true;
 							break;
 						}
 					}
 
-					if (boolLoop == false) {
+					if (linkExploded == false) {
 						Destroy(this.gameObject);
 					}
 					// Subtracting keeps the leftover time, so the explosion pace does not drift
@@ -99,10 +99,10 @@ public class EnemyArm : MonoBehaviour {
 				// With a count of N, N-1 random shoves happen before the strike, which resets the
 				// count.
 				if (numActionBeforeAttack > 1) {
-					myval = Random.Range(0, chain.Length);
+					linkIndex = Random.Range(0, chain.Length);
 					// The integer Random.Range excludes 5, so only sides 0 to 4 are chosen and a
 					// link is never pushed downward.
-					push(chain[myval], Random.Range(0, 5), speed);
+					push(chain[linkIndex], Random.Range(0, 5), speed);
 					numActionBeforeAttack -= 1;
 				} else {
 					// Side 7 is down-right, at five times the normal force.

@@ -41,11 +41,11 @@ public class EnemyAventarBehavior : MonoBehaviour {
 		float yDistance;
 		float total;
 
-		Vector3 helperObject = new Vector3(randX, -1f, 0);
+		Vector3 target = new Vector3(randX, -1f, 0);
 
 		float rot = transform.localRotation.eulerAngles.z;
-		xDistance = helperObject.x - transform.position.x;
-		yDistance = helperObject.y - transform.position.y;
+		xDistance = target.x - transform.position.x;
+		yDistance = target.y - transform.position.y;
 		
 		xSquare = Mathf.Pow (Mathf.Abs(xDistance),2f);
 		ySquare = Mathf.Pow (Mathf.Abs(yDistance),2f);

@@ -57,21 +57,21 @@ public class EnemyAventarUnitBehavior : MonoBehaviour {
 	}
 
 	public void fnExplosion() {
-		GameObject tempGameObject;
+		GameObject piece;
 
 		GameObject theExp = Instantiate(explosion, transform.position, transform.rotation);
 		theExp.GetComponent<AnimationBehavior> ().setScale (2f);
 		// The four pieces face 0, 90, 180 and 270 degrees.
 		for (int i = 0; i < 4; i++) {
-			tempGameObject = Instantiate(contentAventars, new Vector3(transform.position.x, transform.position.y), new Quaternion(0, 0, 0, 0));
-			tempGameObject.transform.rotation = new Quaternion(0, 0, 0, 0);
-			tempGameObject.transform.Rotate(new Vector3(0, 0, i * 90));
+			piece = Instantiate(contentAventars, new Vector3(transform.position.x, transform.position.y), new Quaternion(0, 0, 0, 0));
+			piece.transform.rotation = new Quaternion(0, 0, 0, 0);
+			piece.transform.Rotate(new Vector3(0, 0, i * 90));
 		}
 
 		// Values 51 to 99 pass, a 49 percent chance of cash.
 		if (Random.Range (0, 100) > 50) {
-			GameObject tempGameObject1 = Instantiate(mybehaviors.cashObject, new Vector3(transform.position.x, transform.position.y), new Quaternion(0, 0, 0, 0));
-			tempGameObject1.GetComponent<CashBehavior> ().setValue(mybehaviors.getMoney());
+			GameObject cash = Instantiate(mybehaviors.cashObject, new Vector3(transform.position.x, transform.position.y), new Quaternion(0, 0, 0, 0));
+			cash.GetComponent<CashBehavior> ().setValue(mybehaviors.getMoney());
 		}
 		Destroy(this.gameObject);
 	}
@@ -84,13 +84,13 @@ public class EnemyAventarUnitBehavior : MonoBehaviour {
 		float xDist = 0f;
 		float yDist = 0f;
 
-		float x1 = 0f;
-		float y1 = 0f;
+		float xSquare = 0f;
+		float ySquare = 0f;
 		xDist = randX - transform.position.x;
 		yDist = y - transform.position.y;
-		x1 = Mathf.Pow (Mathf.Abs(xDist),2f);
-		y1 = Mathf.Pow (Mathf.Abs(yDist),2f);
-		float total = Mathf.Sqrt(x1 + y1);
+		xSquare = Mathf.Pow (Mathf.Abs(xDist),2f);
+		ySquare = Mathf.Pow (Mathf.Abs(yDist),2f);
+		float total = Mathf.Sqrt(xSquare + ySquare);
 
 		// Speed is split along the direction to the target. Example: offset (3, -4) and speed 2
 		// give speedX 1.2 and speedY 1.6.

@@ -57,7 +57,7 @@ public class EnemyBehavior : MonoBehaviour
 				int waveReference = waveLevel - waveLevel % 5;
 
 				// Speed grows more slowly than the other stats: 1% per reference wave against 5%.
-				float angleModifier = waveReference * 0.01F + 1;
+				float speedModifier = waveReference * 0.01F + 1;
 				float modifier = waveReference * 0.05F + 1;
 
 				// A factor of zero in InGameVariables means "unset" and is treated as 1, so it
@@ -67,7 +67,7 @@ public class EnemyBehavior : MonoBehaviour
 				baseMoney = Mathf.FloorToInt (baseMoney * modifier * returnFactor (inGameVar.cashFactor));
 				baseXps = Mathf.FloorToInt (baseXps * modifier * returnFactor (inGameVar.xpFactor));
 
-				baseSpeed = baseSpeed * angleModifier * returnFactor (inGameVar.speedFactor);
+				baseSpeed = baseSpeed * speedModifier * returnFactor (inGameVar.speedFactor);
 				baseDamage = baseDamage * modifier * returnFactor (inGameVar.damageFactor);
 
 				if (!lockedAngle) {

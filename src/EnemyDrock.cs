@@ -87,8 +87,8 @@ public class EnemyDrock : MonoBehaviour
 		{
 				int soundrand = UnityEngine.Random.Range (3, 5);
 		
-				GameObject t = Instantiate (explosion, transform.position, transform.rotation);
-				t.GetComponent<AnimationBehavior> ().setScale (2.5f);
+				GameObject theExp = Instantiate (explosion, transform.position, transform.rotation);
+				theExp.GetComponent<AnimationBehavior> ().setScale (2.5f);
 				ingame.playSound (soundrand);
 
 				Destroy (gameObject);
