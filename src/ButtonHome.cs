@@ -29,8 +29,7 @@ public class ButtonHome : MonoBehaviour {
 
     void OnMouseUpAsButton ()
     {
-		GameObject gameOverCanvas;
-		gameOverCanvas = GameObject.Find ("GameOverCanvas");
+		GameObject gameOverCanvas = GameObject.Find ("GameOverCanvas");
 		// InstantXps is called on the game over screen, if one exists, before the main menu
 		// replaces this scene.
 		if (gameOverCanvas != null) {

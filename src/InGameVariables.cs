@@ -585,8 +585,7 @@ public class InGameVariables : MonoBehaviour {
 	public void showTip(int inTip)
 	{
 		
-		int tipToShow = -1;
-		tipToShow = tips[inTip].GetComponent<TipsScreen> ().tipsIndex;
+		int tipToShow = tips[inTip].GetComponent<TipsScreen> ().tipsIndex;
 
 		if (globals.getTipsViewed (tipToShow) == 0) 
 		{

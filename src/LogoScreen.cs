@@ -73,8 +73,7 @@ public class LogoScreen : MonoBehaviour {
 		clicked = true;
 		ElapsedTime = 0;
 
-        int i=0;
-        for (i = 0; i < whiteList.Length; i++)
+        for (int i = 0; i < whiteList.Length; i++)
         {
             whiteList[i].SetActive(false);
         }
