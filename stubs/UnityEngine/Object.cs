@@ -27,8 +27,8 @@ namespace UnityEngine
 
 		public static T Instantiate<T> (T original) where T : Object
 		{
-			GameObject source = original as GameObject ?? (original as Component).gameObject;
-			return Copy (original, source.transform.position, source.transform.rotation);
+			Transform source = Holder (original).transform;
+			return Copy (original, source.position, source.rotation);
 		}
 
 		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object
@@ -45,14 +45,17 @@ namespace UnityEngine
 		// Keeps the object (or the object that holds the component) across scene loads.
 		public static void DontDestroyOnLoad (Object target)
 		{
-			GameObject go = target as GameObject ?? (target as Component).gameObject;
+			GameObject go = Holder (target);
 			while (go.transform.parent != null) go = go.transform.parent.gameObject;
 			go.kept = true;
 		}
 
+		// The object itself, or the object that holds the component.
+		static GameObject Holder (Object obj) { return obj as GameObject ?? ((Component)obj).gameObject; }
+
 		static T Copy<T> (T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			GameObject source = original as GameObject ?? (original as Component).gameObject;
+			GameObject source = Holder (original);
 			var map = new Dictionary<Object, Object> ();
 			Engine.building++;
 			GameObject clone = CopyTree (source, null, map);
