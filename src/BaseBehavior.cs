@@ -123,6 +123,9 @@ public class BaseBehavior : MonoBehaviour {
 	
 	public void LoseHps(float inNumber)
 	{
+		// A base with no hp left has already ended the match; later hits must not end it again.
+		if(hpCount <= 0)
+			return;
 		ElapsedTime = 0;
 		isRegen = false;
 		if(armorCount > 0)

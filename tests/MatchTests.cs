@@ -165,7 +165,10 @@ public class MatchTests : GameTest {
 		Engine.Frame (0.1f);
 		Assert.Null (GameObject.Find ("Scout2"));
 		Assert.Equal (1, Base.getArmorCount ());
-		Ingame.setGameOver ();
+		Globals.EnableAds = false;
+		Base.LoseHps (100);
+		Assert.Equal (10, Globals.getIntPrefs ("Money"));
+		Base.LoseHps (1);
 		Assert.Equal (10, Globals.getIntPrefs ("Money"));
 	}
 }
